@@ -1,0 +1,7 @@
+public class DropRate {
+
+	//item id
+	public int drop;
+	//percentage
+	public int rate;
+}

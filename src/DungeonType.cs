@@ -1,0 +1,3 @@
+public enum DungeonType {
+	NORMAL, INFINITE, PIRATE, TEST_IT
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ExploMain : MonoBehaviour {
+
+	public GameObject skillsBar;
+	public GameObject skillsBarDetailedForGamePad;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Menus : MonoBehaviour {
+
+	public RightMenu rightMenu;
+}

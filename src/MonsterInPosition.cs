@@ -1,0 +1,4 @@
+public class MonsterInPosition {
+
+	public int monsterId;
+}

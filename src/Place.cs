@@ -1,0 +1,4 @@
+public enum Place {
+	WEAPON = 0,
+	LEFT_HAND
+}

@@ -1,0 +1,3 @@
+public enum Platform {
+	STEAM, IOS, ANDROID, UNKNOWN
+}

@@ -1,0 +1,9 @@
+public class SoundHelper : SoundPlayer {
+
+	public static SoundHelper Instance;
+
+	void Awake()
+	{
+		Instance = this;
+	}
+}

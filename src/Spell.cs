@@ -1,0 +1,9 @@
+public class Spell {
+
+	public string name;
+
+	public string getSpriteName()
+	{
+		return "sprites/spells/" + name;
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TutoButton : MonoBehaviour {
+
+	public bool notInOverlay;
+}
