@@ -129,19 +129,6 @@ public class WinWindow : GenericExplorationModal
 					expWin += monster.exp;
 				}
 			}
-			// This total is recomputed for every monster, so the bonus applies again to gold
-			// already boosted by earlier monsters.
-			int totalGoldBonusAmongWarriors = 0;
-			foreach(Warrior w in PlayerModel.Instance.team.warriorList)
-			{
-				totalGoldBonusAmongWarriors += w.goldBonus;
-			}
-			Debug.Log ("goldWin before gold bonus : " + goldWin);
-			// The percentage is divided as an integer before multiplying, so a combined bonus
-			// below 100 adds nothing; 150 doubles goldWin.
-			goldWin += goldWin * (totalGoldBonusAmongWarriors / 100);
-			Debug.Log ("goldWin after gold bonus : " + goldWin);
-
 			foreach(DropRate ddrop in monster.dropRateList)
 			{
 				int randomValue = ddrop.rate;
@@ -203,6 +190,17 @@ public class WinWindow : GenericExplorationModal
 				}
 			}
 		}
+
+		// The team's gold bonus applies once, to the gold of all the monsters; multiplying first
+		// keeps a combined bonus under 100, e.g. 50 turns 30 gold into 45.
+		int totalGoldBonusAmongWarriors = 0;
+		foreach(Warrior w in PlayerModel.Instance.team.warriorList)
+		{
+			totalGoldBonusAmongWarriors += w.goldBonus;
+		}
+		Debug.Log ("goldWin before gold bonus : " + goldWin);
+		goldWin += goldWin * totalGoldBonusAmongWarriors / 100;
+		Debug.Log ("goldWin after gold bonus : " + goldWin);
 
 		// Experience is split across every warrior, dead ones included, so fallen members shrink
 		// the shares of the living.
