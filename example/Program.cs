@@ -86,6 +86,8 @@ public static class Example
 		Print("bindings", ShortcutsService.GetShortcutList().Count);
 		ShortcutsService.SaveOrEditShortcut(new PlayerShortcut { action = ShortcutAction.SKILL_1, key1 = KeyCode.LeftControl, key2 = KeyCode.Keypad1 });
 		Print("SKILL_1 now", ShortcutsService.Get(ShortcutAction.SKILL_1).key1 + "+" + ShortcutsService.Get(ShortcutAction.SKILL_1).key2);
+		PlayerShortcut saved = new PlayerModel().settings.shortcutList.Single(s => s.action == ShortcutAction.SKILL_1);
+		Print("SKILL_1 read back from the save", saved.key1 + "+" + saved.key2);
 		Print("Exist D, Exist Q, Exist RightShift+Z", ShortcutsService.Exist(new PlayerShortcut { key1 = KeyCode.D }) + ", " + ShortcutsService.Exist(new PlayerShortcut { key1 = KeyCode.Q }) + ", " + ShortcutsService.Exist(new PlayerShortcut { key1 = KeyCode.RightShift, key2 = KeyCode.Z }));
 		EngineHost.PressKey(KeyCode.LeftShift);
 		EngineHost.PressKey(KeyCode.Z);
@@ -153,7 +155,7 @@ public static class Example
 		WinWindow win = BuildWinWindow();
 		EngineHost.Frame();
 		Print("heroic key, fighters shown", win.heroicKey.activeSelf + ", " + FightModel.Instance.fightMain.fighters.activeSelf);
-		win.applyWin(Monsters(0, 1, 2));
+		win.applyWin(Monsters(0, 0, 1));
 		foreach (GameObject slot in win.prefabCharEndFightList.Where(s => s.activeSelf))
 			Print("  " + slot.name, slot.GetComponent<Text>().text + " exp, face " + slot.transform.Find("Char face").GetComponent<Image>().color);
 		for (int frame = 1; frame <= 82; frame++)
@@ -176,7 +178,7 @@ public static class Example
 			win = BuildWinWindow();
 			EngineHost.Frame();
 			win.applyWin(Monsters(3));
-			Print(dungeonType + (DungeonModel.Instance.isHeroic ? " heroic" : "") + ": gold won, gold text", (PlayerModel.Instance.player.gold - goldBefore) + ", " + win.goldText.text);
+			Print(dungeonType + (DungeonModel.Instance.isHeroic ? " heroic" : "") + ": gold won, counter target", (PlayerModel.Instance.player.gold - goldBefore) + ", " + win.targetGold);
 		}
 		EngineHost.PressKey(KeyCode.JoystickButton0);
 		EngineHost.Frame();
