@@ -63,6 +63,8 @@ public class ScreensTests : GameTest
 		HistoryRow poisonRow = GameObject.FindGameObjectsWithTag("historyRow")[6].GetComponent<HistoryRow>();
 		Assert.Equal(TextThemeColor.LIFE, poisonRow.spellLaunchText.GetComponent<TextWithColorTheme>().themeColor);
 		Assert.Equal(panel.historyListContainer.transform, poisonRow.transform.parent);
+		// a text the strings file lacks shows its key
+		Assert.Equal("BURN", Strings.Get("BURN"));
 
 		panel.loadHistory();
 		Assert.Equal(expected, Example.HistoryRows());
