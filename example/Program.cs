@@ -37,7 +37,7 @@ public static class Example
 		Screen.width = 2048; Screen.height = 1536; Screen.dpi = 264f;
 		Print("tablet screen", DevUtils.DeviceDiagonalSizeInInches() + " in, tablet " + DevUtils.isTablet() + ", phone " + DevUtils.isPhone());
 		Print("this machine powerful", DevUtils.isPowerfulDevice() + " (" + SystemInfo.processorCount + " cores, " + SystemInfo.systemMemorySize + " MB)");
-		SystemInfo.graphicsMemorySize = 512; SystemInfo.systemMemorySize = 1024;
+		SystemInfo.systemMemorySize = 1024;
 		Print("1 GB device powerful", DevUtils.isPowerfulDevice());
 		Print("Android SDK level", DevUtils.GetAndroidSDKLevel());
 
@@ -182,7 +182,12 @@ public static class Example
 		}
 		EngineHost.PressKey(KeyCode.JoystickButton0);
 		EngineHost.Frame();
-		Print("pad's A pressed: scene, player gold read back", SceneManager.GetActiveScene().name + ", " + new PlayerModel().player.gold);
+		EngineHost.ReleaseKey(KeyCode.JoystickButton0);
+		Print("pad's A pressed at once: loading mask", FightModel.Instance.fightMain.loadingMask.activeSelf);
+		EngineHost.Frame(1f);
+		EngineHost.PressKey(KeyCode.JoystickButton0);
+		EngineHost.Frame();
+		Print("pad's A pressed a second later: loading mask, scene, player gold read back", FightModel.Instance.fightMain.loadingMask.activeSelf + ", " + SceneManager.GetActiveScene().name + ", " + new PlayerModel().player.gold);
 	}
 
 	static void Title(string title) { Console.WriteLine(); Console.WriteLine("== " + title); }

@@ -331,7 +331,7 @@ public class DevUtils
             minimumRam = 2048;
         }
 
-        if (UnityEngine.SystemInfo.graphicsMemorySize > 0 && SystemInfo.systemMemorySize <= minimumRam)
+        if (UnityEngine.SystemInfo.systemMemorySize > 0 && SystemInfo.systemMemorySize <= minimumRam)
         {
             return false;
         }

@@ -57,14 +57,21 @@ public class HistoryPanel : MonoBehaviour {
 				// effect, a summon or a revival.
 				if(historyDamageResult.damage != 0)
 				{
-					// When an effect follows on the same row, the effect call draws the border
-					// instead.
+					// When an effect follows, the effect's own row draws the border instead.
 					bool isLastWithDamage = isLast && historyDamageResult.effect == null;
 					historyDamageResultRow.GetComponent<HistoryRow> ().loadForDamageResult (historyDamageResult,isLastWithDamage);
 				}
 
 				if(historyDamageResult.effect!=null)
 				{
+					// A row that shows damage keeps it: the effect goes on a row of its own below it.
+					if(historyDamageResult.damage != 0)
+					{
+						historyDamageResultRow.transform.SetParent (this.historyListContainer.transform);
+						historyDamageResultRow.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);
+						historyDamageResultRow.transform.localPosition = new Vector3 (0f, 0f, 0f);
+						historyDamageResultRow= (GameObject) Instantiate(Resources.Load("prefabs/fight/historyRowPrefab"));
+					}
 					historyDamageResultRow.GetComponent<HistoryRow> ().loadAffectedByEffect (historyDamageResult,isLast);
 					historyDamageResultRow.transform.SetParent (this.historyListContainer.transform);
 					historyDamageResultRow.transform.localScale=new Vector3(1.0f, 1.0f, 1.0f);

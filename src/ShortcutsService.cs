@@ -114,17 +114,17 @@ public class ShortcutsService  {
 
 
   /// <summary>
-  /// True only in the frame in which key1 is released. For two-key shortcuts, key2 must be released
-  /// in that same frame as well.
+  /// True only in the frame in which key1 is released. For two-key shortcuts, true in the frame in
+  /// which one key is released while the other is still held or released in that same frame.
   /// </summary>
   public static bool doesShortcutPressedByPlayer(ShortcutAction shortcutAction)
   {
     PlayerShortcut shortcut = Get(shortcutAction);
-    if(Input.GetKeyUp(shortcut.key1))
+    if(Input.GetKeyUp(shortcut.key1) || (shortcut.key2 != KeyCode.None && Input.GetKey(shortcut.key1)))
     {
         if( shortcut.key2 != KeyCode.None)
         {
-            if(Input.GetKeyUp(shortcut.key2))
+            if(Input.GetKeyUp(shortcut.key2) || (Input.GetKeyUp(shortcut.key1) && Input.GetKey(shortcut.key2)))
             {
                 return true;
             }

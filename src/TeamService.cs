@@ -92,7 +92,7 @@ public class TeamService  {
     }
 
     /// <summary>
-    /// The team is capped at 5 warriors, matching the 0 to 4 slot range in getAFreePosition.
+    /// The team is capped at 5 warriors, matching the 1 to 5 slot range in getAFreePosition.
     /// </summary>
     public static bool isTeamFull()
     {
@@ -112,12 +112,12 @@ public class TeamService  {
     }
 
     /// <summary>
-    /// Picks at random from slots 0 to 4 that no team member holds. For example, with positions {0,
-    /// 2} taken, it picks from 1, 3 and 4.
+    /// Picks at random from slots 1 to 5 that no team member holds; position 0 would leave the
+    /// warrior inactive. For example, with positions {1, 2} taken, it picks from 3, 4 and 5.
     /// </summary>
     public static int getAFreePosition()
     {
-        List<int> possiblePosition = Enumerable.Range(0, 5).ToArray().ToList();
+        List<int> possiblePosition = Enumerable.Range(1, 5).ToArray().ToList();
         foreach (Warrior warrior in PlayerModel.Instance.team.warriorList)
         {
             possiblePosition.Remove(warrior.position);
@@ -249,7 +249,8 @@ public class TeamService  {
 
         ///Bow Lover
         /// gladiator can't use a weapon in leftHand if he has a bow on weapon
-        if (place == Place.WEAPON && itemIdOnLeftHand != 0)
+        // A two-handed weapon has already freed the left hand above.
+        if (place == Place.WEAPON && itemIdOnLeftHand != 0 && !itemToEquip.twoHandedWeapon)
         {
             Item itemOnLeftHand = GameModel.Instance.getItem(itemIdOnLeftHand);
             if (warrior.hasBowLover())

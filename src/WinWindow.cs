@@ -51,9 +51,10 @@ public class WinWindow : GenericExplorationModal
 			this.goldAudioSource.stop();
 		}
 
-		if (PlayerBindings.Instance.bindings.A.WasPressed) 
+		// The pad's A acts as the valid button, so it waits for the same one-second guard.
+		if (validButton.interactable && PlayerBindings.Instance.bindings.A.WasPressed) 
 		{
-			FightModel.Instance.fightMain.finishFight();
+			finishFight();
 		}
 
 	}
@@ -160,7 +161,8 @@ public class WinWindow : GenericExplorationModal
 				// Random.Range with int bounds excludes the maximum, so this is 1 to 99, and any
 				// rate of 99 or more always drops.
 				int randomLootRate= UnityEngine.Random.Range(1,100);
-				if(PlayerModel.Instance.player.firstMobKilled == false)
+				// The tutorial adds no drops, so the fixed first drop waits for the first other fight.
+				if(PlayerModel.Instance.player.firstMobKilled == false && DungeonModel.Instance.dungeonType != DungeonType.TEST_IT)
 				{
 					PlayerModel.Instance.player.firstMobKilled = true;
 					// Grants a fixed drop once per player, on the first drop-rate entry rolled

@@ -197,12 +197,11 @@ namespace UnityEngine
 		public static float dpi = 400f;
 	}
 
-	/// <summary>This machine's cores and memory; no graphics memory. The host may set another device.</summary>
+	/// <summary>This machine's cores and memory. The host may set another device.</summary>
 	public static class SystemInfo
 	{
 		public static int processorCount = Environment.ProcessorCount;
 		public static int systemMemorySize = (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes >> 20);
-		public static int graphicsMemorySize = 0;
 	}
 
 	public static class Mathf

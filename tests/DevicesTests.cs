@@ -46,7 +46,7 @@ public class DevicesTests : GameTest
 		{
 			Screen.width = 2048; Screen.height = 1536; Screen.dpi = 264f;
 			Assert.True(DevUtils.isTablet());
-			SystemInfo.processorCount = 4; SystemInfo.systemMemorySize = 4096; SystemInfo.graphicsMemorySize = 512;
+			SystemInfo.processorCount = 4; SystemInfo.systemMemorySize = 4096;
 			Assert.True(DevUtils.isPowerfulDevice());
 			SystemInfo.systemMemorySize = 2048;
 			Assert.False(DevUtils.isPowerfulDevice());
@@ -60,7 +60,7 @@ public class DevicesTests : GameTest
 		finally
 		{
 			Screen.width = width; Screen.height = height; Screen.dpi = 400f;
-			SystemInfo.systemMemorySize = memory; SystemInfo.processorCount = cores; SystemInfo.graphicsMemorySize = 0;
+			SystemInfo.systemMemorySize = memory; SystemInfo.processorCount = cores;
 		}
 	}
 

@@ -48,10 +48,11 @@ public class PlayerTests : GameTest
 		Assert.False(ShortcutsService.doesShortcutPressedInContinueByPlayer(ShortcutAction.SPELL_1));
 		Assert.False(ShortcutsService.doesShortcutPressedByPlayer(ShortcutAction.SPELL_2));
 		EngineHost.Frame();
-		EngineHost.ReleaseKey(KeyCode.LeftShift);
-		Assert.False(ShortcutsService.doesShortcutPressedByPlayer(ShortcutAction.SPELL_2));
-		EngineHost.Frame();
+		// keys released in different frames: the first release triggers, once
 		EngineHost.ReleaseKey(KeyCode.Z);
+		Assert.True(ShortcutsService.doesShortcutPressedByPlayer(ShortcutAction.SPELL_2));
+		EngineHost.Frame();
+		EngineHost.ReleaseKey(KeyCode.LeftShift);
 		Assert.False(ShortcutsService.doesShortcutPressedByPlayer(ShortcutAction.SPELL_2));
 		EngineHost.Frame();
 
@@ -98,16 +99,17 @@ public class PlayerTests : GameTest
 	[Fact]
 	public void RecruitPositionRules()
 	{
-		Warrior gladiator = TeamService.recruteCharacter(0, 0);
 		Assert.Contains("active warrior list is empty", Log(() => Assert.Empty(TeamService.GetActiveWarriorList())));
 		foreach (int classeId in new[] { 1, 3, 4 })
 			TeamService.recruteCharacter(classeId, classeId);
-		Assert.Same(gladiator, TeamService.getLeader());
+		Assert.Equal(1, TeamService.getLeader().classeId);
 		Assert.Contains(TeamService.recruteCharacter(2, -1), PlayerModel.Instance.bench.warriorList);
-		// position 0 is taken, and 2 is the only free one
-		Warrior priest = TeamService.recruteCharacter(5, 0);
-		Assert.Equal(2, priest.position);
-		Assert.Same(priest, TeamService.getLeader());
+		Warrior gladiator = TeamService.recruteCharacter(0, 2);
+		Assert.Same(gladiator, TeamService.getLeader());
+		// position 1 is taken, and 5 is the only free one: position 0 would leave the priest inactive
+		Warrior priest = TeamService.recruteCharacter(5, 1);
+		Assert.Equal(5, priest.position);
+		Assert.Contains(priest, TeamService.GetActiveWarriorList());
 	}
 
 	[Fact]

@@ -57,6 +57,7 @@ public class ScreensTests : GameTest
 			"Archer switches position with Mage",
 			"Mage casts Fireball:",
 			"    Critical! Rat took 30 damage",
+			"    Necromancer took 12 damage",
 			"    Necromancer suffers Poison (3 turns) |",
 		};
 		Assert.Equal(expected, Example.HistoryRows());
@@ -103,7 +104,11 @@ public class ScreensTests : GameTest
 		Assert.True(PlayerModel.Instance.player.firstMobKilled);
 		Assert.Equal("2x1 1x2", Inventory());
 
+		// the pad's A waits for the same one-second guard as the valid button
+		EngineHost.PressKey(KeyCode.JoystickButton0);
 		EngineHost.Frame();
+		EngineHost.ReleaseKey(KeyCode.JoystickButton0);
+		Assert.Equal("Test", SceneManager.GetActiveScene().name);
 		Assert.Equal(new[] { "sprites/items/2 x1", "sprites/items/1 x2" }, win.dropContainer.GetComponent<DropContainer>().dropSlots
 			.Where(s => s.activeSelf).Select(s => s.GetComponent<Image>().sprite.name + " " + s.transform.Find("number").GetComponent<Text>().text));
 		AudioSource coins = win.goldAudioSource.GetComponent<AudioSource>();
@@ -149,7 +154,8 @@ public class ScreensTests : GameTest
 	public void WinPerDungeonTypeAndPadALeavesTheFight(DungeonType dungeonType, int gold)
 	{
 		Warrior[] team = RecruitTeam();
-		PlayerModel.Instance.player.firstMobKilled = true;
+		// the tutorial adds no drops, so it keeps the first drop for a later fight
+		PlayerModel.Instance.player.firstMobKilled = dungeonType != DungeonType.TEST_IT;
 		DungeonModel.Instance.dungeonType = dungeonType;
 		WinWindow win = Example.BuildWinWindow();
 		EngineHost.Frame();
@@ -157,6 +163,7 @@ public class ScreensTests : GameTest
 		Assert.Equal(gold, PlayerModel.Instance.player.gold);
 		Assert.Equal(gold == 0 ? "" : "1x1", Inventory());
 		Assert.Equal(gold == 0 ? 0 : 20, team[0].exp);
+		Assert.Equal(gold != 0, PlayerModel.Instance.player.firstMobKilled);
 
 		SceneManager.LoadScene("Fight");
 		win = Example.BuildWinWindow();
