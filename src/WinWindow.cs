@@ -88,7 +88,7 @@ public class WinWindow : GenericExplorationModal
 			{
 				// Integer division: a monster priced 39 gives 1 gold, and one priced under 20
 				// gives none.
-				goldWin += (int)(monster.price / 20);
+				goldWin += monster.price / 20;
 
 				//if monster have more than 0 exp
 				if(monster.exp == 0)
@@ -104,7 +104,7 @@ public class WinWindow : GenericExplorationModal
 			}
 			else if(DungeonModel.Instance.dungeonType == DungeonType.INFINITE)
 			{
-				goldWin += (int)(monster.price / 20);
+				goldWin += monster.price / 20;
 				
 				//if monster have more than 0 exp
 				if(monster.exp == 0)
@@ -118,7 +118,7 @@ public class WinWindow : GenericExplorationModal
 			}
 			else if(DungeonModel.Instance.dungeonType == DungeonType.PIRATE)
 			{
-				goldWin += (int)(monster.price / 20);
+				goldWin += monster.price / 20;
 				
 				//if monster have more than 0 exp
 				if(monster.exp == 0)
@@ -130,9 +130,9 @@ public class WinWindow : GenericExplorationModal
 					expWin += monster.exp;
 				}
 			}
-			foreach(DropRate ddrop in monster.dropRateList)
+			foreach(DropRate dropRate in monster.dropRateList)
 			{
-				int randomValue = ddrop.rate;
+				int randomValue = dropRate.rate;
 
 				#region bonusByTalent
 				float increaseDropBonus = 0.0f;
@@ -172,7 +172,7 @@ public class WinWindow : GenericExplorationModal
 				if(randomValue>randomLootRate)
 				{
 					Drop droped=new Drop();
-					droped.itemId=ddrop.drop;
+					droped.itemId=dropRate.drop;
 					// Contains and IndexOf rely on Drop equality; identical item ids are merged
 					// into one stack and their count increased.
 					if(drops.Contains(droped))
@@ -206,7 +206,7 @@ public class WinWindow : GenericExplorationModal
 
 		// Experience is split across every warrior, dead ones included, so fallen members shrink
 		// the shares of the living.
-		int perWarriorExp = (int)(expWin / DungeonModel.Instance.team.warriorList.Count());
+		int perWarriorExp = expWin / DungeonModel.Instance.team.warriorList.Count();
 		int index = 0;
 
 		//exp is zero if tutorial is open ! 
