@@ -117,7 +117,7 @@ public class TeamService  {
     /// </summary>
     public static int getAFreePosition()
     {
-        List<int> possiblePosition = Enumerable.Range(1, 5).ToArray().ToList();
+        List<int> possiblePosition = Enumerable.Range(1, 5).ToList();
         foreach (Warrior warrior in PlayerModel.Instance.team.warriorList)
         {
             possiblePosition.Remove(warrior.position);
@@ -240,22 +240,21 @@ public class TeamService  {
         // A two-handed weapon frees the left hand.
         if (itemToEquip.twoHandedWeapon)
         {
-            int itemIdOnLeftHandToUnequip = GetItemAtPlace(Place.LEFT_HAND, warrior).itemId;
-            if (itemIdOnLeftHandToUnequip != 0)
+            if (itemIdOnLeftHand != 0)
             {
                 UnequipItemOnWarrior(Place.LEFT_HAND, warrior);
             }
         }
 
-        ///Bow Lover
-        /// gladiator can't use a weapon in leftHand if he has a bow on weapon
+        //Bow Lover
+        // gladiator can't use a weapon in leftHand if he has a bow on weapon
         // A two-handed weapon has already freed the left hand above.
         if (place == Place.WEAPON && itemIdOnLeftHand != 0 && !itemToEquip.twoHandedWeapon)
         {
             Item itemOnLeftHand = GameModel.Instance.getItem(itemIdOnLeftHand);
             if (warrior.hasBowLover())
             {
-                if (itemOnLeftHand.place == 0 && itemToEquip.subCategory != SubCategory.bow)
+                if (itemOnLeftHand.place == (int)Place.WEAPON && itemToEquip.subCategory != SubCategory.bow)
                 {
                     UnequipItemOnWarrior(Place.LEFT_HAND, warrior);
                 }
@@ -282,7 +281,7 @@ public class TeamService  {
                 UnequipItemOnWarrior(Place.WEAPON, warrior);
             }
         }
-        ///Bow Lover END
+        //Bow Lover END
 
         itemOnCharWarriorAtPlace.itemId = itemId;
 
