@@ -42,14 +42,14 @@ public class HistoryPanel : MonoBehaviour {
 			historyRow.transform.localPosition = new Vector3 (0f, 0f, 0f);
 			
 			int index = 1;
-			int numberOfEffectHistoryList = fightHistoryTurn.historyDamageResultList.Count;
+			int numberOfDamageResults = fightHistoryTurn.historyDamageResultList.Count;
 
 			foreach(HistoryDamageResult historyDamageResult in fightHistoryTurn.historyDamageResultList)
 			{
 
 				// Marks the final result of a turn so that only that row shows the border closing
 				// the turn's group.
-				bool isLast = index == numberOfEffectHistoryList;
+				bool isLast = index == numberOfDamageResults;
 
 				GameObject historyDamageResultRow= (GameObject) Instantiate(Resources.Load("prefabs/fight/historyRowPrefab"));
 				

@@ -65,7 +65,7 @@ public class HistoryRow : MonoBehaviour {
 				// Prefixes the effect name to damage-over-time lines, e.g. "Poison: ".
 				prefixForSpecialTag = Strings.Get(fightHistoryTurn.effectApplied.effect.name) +Strings.Get("COLONS") +" ";
 				textLine = Strings.Get("TOOK");
-				textLine = textLine.Replace("%char",attackerName).Replace("%value",(fightHistoryTurn.effectApplied.getDamagePerTurn()).ToString());
+				textLine = textLine.Replace("%char",attackerName).Replace("%value",fightHistoryTurn.effectApplied.getDamagePerTurn().ToString());
 			}
 			else
 			{
@@ -104,33 +104,33 @@ public class HistoryRow : MonoBehaviour {
 			
 			if(fightHistoryTurn.switchPosition)
 			{
-				string phrase2 = Strings.Get("USE_SWITCH_POSITION");
+				string phrase = Strings.Get("USE_SWITCH_POSITION");
 				// A second fighter selects the wording with two names; otherwise only the first
 				// one is filled in.
 				if(fightHistoryTurn.switchFighter2!=null)
 				{
-					phrase2= Strings.Get("USE_SWITCH_POSITION_WITH");
+					phrase= Strings.Get("USE_SWITCH_POSITION_WITH");
 				}
-				phrase2= phrase2.Replace( "%char1",Strings.Get("char_" + fightHistoryTurn.switchFighter1.warrior.getClasse().classeId));
+				phrase= phrase.Replace( "%char1",Strings.Get("char_" + fightHistoryTurn.switchFighter1.warrior.getClasse().classeId));
 				if(fightHistoryTurn.switchFighter2!=null)
 				{
-					phrase2= phrase2.Replace("%char2",Strings.Get("char_" + fightHistoryTurn.switchFighter2.warrior.getClasse().classeId));
+					phrase= phrase.Replace("%char2",Strings.Get("char_" + fightHistoryTurn.switchFighter2.warrior.getClasse().classeId));
 				}
-				this.spellLaunchText.text= phrase2;
+				this.spellLaunchText.text= phrase;
 			}
 			else if(fightHistoryTurn.takePotion)
 			{
-				string message1= Strings.Get("USE_POTION");
+				string message= Strings.Get("USE_POTION");
 				string potionName=Strings.Get(fightHistoryTurn.potionUsed.name);
-				message1= message1.Replace("%char",attackerName).Replace("%potion",potionName);
-				this.spellLaunchText.text= message1+Strings.Get("COLONS");
+				message= message.Replace("%char",attackerName).Replace("%potion",potionName);
+				this.spellLaunchText.text= message+Strings.Get("COLONS");
 			}
 			else
 			{
-				string message1= Strings.Get("USE_SPELL");
+				string message= Strings.Get("USE_SPELL");
 				string spellName=Strings.Get(fightHistoryTurn.spell.name);
-				message1= message1.Replace("%char",attackerName).Replace("%spell",spellName);
-				this.spellLaunchText.text= message1+Strings.Get("COLONS");
+				message= message.Replace("%char",attackerName).Replace("%spell",spellName);
+				this.spellLaunchText.text= message+Strings.Get("COLONS");
 			}
 
 		}
@@ -167,20 +167,20 @@ public class HistoryRow : MonoBehaviour {
 		
 		if (historyDamageResult.damage != 0) {
 			
-			string message1 = string.Empty;
+			string message = string.Empty;
 			int damageValue = 0;
 			
 			if (historyDamageResult.damage > 0) {
-				message1 = Strings.Get ("TOOK");
+				message = Strings.Get ("TOOK");
 				damageValue = historyDamageResult.damage;
 			} else if (historyDamageResult.damage < 0) {
-				message1 = Strings.Get ("GET_HEALED");
+				message = Strings.Get ("GET_HEALED");
 				// Negative damage means healing, shown as a positive amount.
 				damageValue = historyDamageResult.damage * -1;
 			}
 
-			message1 = message1.Replace ("%char",Strings.Get(historyDamageResult.target.getNameKey ())).Replace ("%value",damageValue.ToString ());
-			phrase += message1;
+			message = message.Replace ("%char",Strings.Get(historyDamageResult.target.getNameKey ())).Replace ("%value",damageValue.ToString ());
+			phrase += message;
 		}
 
 		this.damageTookText.text = phrase;
@@ -198,7 +198,7 @@ public class HistoryRow : MonoBehaviour {
 
 		effectImage.sprite = Resources.Load<Sprite> (historyDamageResult.effect.getSpriteName());
 
-		string message1=Strings.Get(historyDamageResult.target.getNameKey ());
+		string targetName=Strings.Get(historyDamageResult.target.getNameKey ());
 		damagedFaceImage.sprite = Resources.Load<Sprite> (historyDamageResult.target.getFaceName ());
 	
 	
@@ -206,12 +206,12 @@ public class HistoryRow : MonoBehaviour {
 		if(historyDamageResult.effect.buff)
 		{
 			phrase= Strings.Get("IS_AFFECTED_BY_BUFF");
-			phrase=phrase.Replace("%char",message1).Replace("%effect",Strings.Get(historyDamageResult.effect.name));
+			phrase=phrase.Replace("%char",targetName).Replace("%effect",Strings.Get(historyDamageResult.effect.name));
 		}
 		else
 		{
 			phrase= Strings.Get("IS_AFFECTED_BY_DEBUFF");
-			phrase=phrase.Replace("%char",message1).Replace("%effect",Strings.Get(historyDamageResult.effect.name));
+			phrase=phrase.Replace("%char",targetName).Replace("%effect",Strings.Get(historyDamageResult.effect.name));
 		}
 
 		string phraseDuration = string.Empty;
@@ -238,10 +238,10 @@ public class HistoryRow : MonoBehaviour {
 		Monster monster = GameModel.Instance.monsterList.ElementAt(historyDamageResult.invocationId);
 		damagedFaceImage.sprite = Resources.Load<Sprite> (monster.getFaceName ());
 		
-		string message1=string.Empty;
-		message1= Strings.Get("IS_COMING_TO_THE_FIGHT");
-		message1=message1.Replace("%monster",Strings.Get(monster.name));
-		this.damageTookText.text =message1;
+		string message=string.Empty;
+		message= Strings.Get("IS_COMING_TO_THE_FIGHT");
+		message=message.Replace("%monster",Strings.Get(monster.name));
+		this.damageTookText.text =message;
 	}
 
 	public void loadForResurrection(HistoryDamageResult historyDamageResult, bool isLast)
@@ -255,10 +255,10 @@ public class HistoryRow : MonoBehaviour {
 		Monster monster = GameModel.Instance.monsterList.ElementAt(historyDamageResult.resurrectionId);
 		damagedFaceImage.sprite = Resources.Load<Sprite> (monster.getFaceName ());
 
-		string message1=string.Empty;
-		message1= Strings.Get("COMES_BACK_TO_LIFE");
-		message1=message1.Replace("%monster",Strings.Get(monster.name)).Replace("%value", historyDamageResult.heal.ToString());
-		this.damageTookText.text =message1;
+		string message=string.Empty;
+		message= Strings.Get("COMES_BACK_TO_LIFE");
+		message=message.Replace("%monster",Strings.Get(monster.name)).Replace("%value", historyDamageResult.heal.ToString());
+		this.damageTookText.text =message;
 	}
 
 	public void initializeRowForDamage(HistoryDamageResult historyDamageResult, bool isLast)
