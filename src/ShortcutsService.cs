@@ -80,14 +80,14 @@ public class ShortcutsService  {
   //return true if exist
   public static bool Exist(PlayerShortcut shortcut)
   {
-    foreach( PlayerShortcut temporaryShortcut in GetShortcutList())
+    foreach( PlayerShortcut savedShortcut in GetShortcutList())
     {
       
-      if( shortcut.key1 == temporaryShortcut.key1 )
+      if( shortcut.key1 == savedShortcut.key1 )
       {
           if (Shortcut.CTRL_KEYS.Contains(shortcut.key1))
           {
-            if (shortcut.key2 == temporaryShortcut.key2)
+            if (shortcut.key2 == savedShortcut.key2)
             {
                 return true;
             }
@@ -100,7 +100,7 @@ public class ShortcutsService  {
       }
       else if (Shortcut.CTRL_KEYS.Contains(shortcut.key1))
       {
-          if (shortcut.key2 == temporaryShortcut.key2)
+          if (shortcut.key2 == savedShortcut.key2)
           {
               return true;
           }
@@ -173,111 +173,111 @@ public static void initShortcuts()
     List<PlayerShortcut> result = new List<PlayerShortcut>();
 
 
-		PlayerShortcut temporaryShortcut = new PlayerShortcut();
-		temporaryShortcut.action = ShortcutAction.MOVE_DOWN;
-		temporaryShortcut.key1 = KeyCode.DownArrow;
-		result.Add(temporaryShortcut);
+		PlayerShortcut moveDownShortcut = new PlayerShortcut();
+		moveDownShortcut.action = ShortcutAction.MOVE_DOWN;
+		moveDownShortcut.key1 = KeyCode.DownArrow;
+		result.Add(moveDownShortcut);
 
-		PlayerShortcut temporaryShortcut2 = new PlayerShortcut();
-		temporaryShortcut2.action = ShortcutAction.MOVE_TOP;
-		temporaryShortcut2.key1 = KeyCode.UpArrow;
-		result.Add(temporaryShortcut2);
+		PlayerShortcut moveTopShortcut = new PlayerShortcut();
+		moveTopShortcut.action = ShortcutAction.MOVE_TOP;
+		moveTopShortcut.key1 = KeyCode.UpArrow;
+		result.Add(moveTopShortcut);
 
-		PlayerShortcut temporaryShortcut3 = new PlayerShortcut();
-		temporaryShortcut3.action = ShortcutAction.MOVE_LEFT;
-		temporaryShortcut3.key1 = KeyCode.LeftArrow;
-		result.Add(temporaryShortcut3);
+		PlayerShortcut moveLeftShortcut = new PlayerShortcut();
+		moveLeftShortcut.action = ShortcutAction.MOVE_LEFT;
+		moveLeftShortcut.key1 = KeyCode.LeftArrow;
+		result.Add(moveLeftShortcut);
 
-		PlayerShortcut temporaryShortcut4 = new PlayerShortcut();
-		temporaryShortcut4.action = ShortcutAction.MOVE_RIGHT;
-		temporaryShortcut4.key1 = KeyCode.RightArrow;
-		result.Add(temporaryShortcut4);
+		PlayerShortcut moveRightShortcut = new PlayerShortcut();
+		moveRightShortcut.action = ShortcutAction.MOVE_RIGHT;
+		moveRightShortcut.key1 = KeyCode.RightArrow;
+		result.Add(moveRightShortcut);
 
-		PlayerShortcut temporaryShortcut5 = new PlayerShortcut();
-		temporaryShortcut5.action = ShortcutAction.SPELL_1;
-		temporaryShortcut5.key1 = KeyCode.LeftShift;
-		temporaryShortcut5.key2 = KeyCode.A;
-		result.Add(temporaryShortcut5);
+		PlayerShortcut spell1Shortcut = new PlayerShortcut();
+		spell1Shortcut.action = ShortcutAction.SPELL_1;
+		spell1Shortcut.key1 = KeyCode.LeftShift;
+		spell1Shortcut.key2 = KeyCode.A;
+		result.Add(spell1Shortcut);
 
-		PlayerShortcut temporaryShortcut6 = new PlayerShortcut();
-		temporaryShortcut6.action = ShortcutAction.SPELL_2;
-		temporaryShortcut6.key1 = KeyCode.LeftShift;
-		temporaryShortcut6.key2 = KeyCode.Z;
-		result.Add(temporaryShortcut6);
+		PlayerShortcut spell2Shortcut = new PlayerShortcut();
+		spell2Shortcut.action = ShortcutAction.SPELL_2;
+		spell2Shortcut.key1 = KeyCode.LeftShift;
+		spell2Shortcut.key2 = KeyCode.Z;
+		result.Add(spell2Shortcut);
 
-		PlayerShortcut temporaryShortcut7 = new PlayerShortcut();
-		temporaryShortcut7.action = ShortcutAction.SPELL_3;
-		temporaryShortcut7.key1 = KeyCode.LeftShift;
-		temporaryShortcut7.key2 = KeyCode.E;
-		result.Add(temporaryShortcut7);
+		PlayerShortcut spell3Shortcut = new PlayerShortcut();
+		spell3Shortcut.action = ShortcutAction.SPELL_3;
+		spell3Shortcut.key1 = KeyCode.LeftShift;
+		spell3Shortcut.key2 = KeyCode.E;
+		result.Add(spell3Shortcut);
 
-		  PlayerShortcut temporaryShortcut8 = new PlayerShortcut();
-		  temporaryShortcut8.action = ShortcutAction.SKILL_1;
-		  temporaryShortcut8.key1 = KeyCode.Keypad1;
-		  result.Add(temporaryShortcut8);
+		  PlayerShortcut skill1Shortcut = new PlayerShortcut();
+		  skill1Shortcut.action = ShortcutAction.SKILL_1;
+		  skill1Shortcut.key1 = KeyCode.Keypad1;
+		  result.Add(skill1Shortcut);
 
-		  PlayerShortcut temporaryShortcut9 = new PlayerShortcut();
-		  temporaryShortcut9.action = ShortcutAction.SKILL_2;
-		  temporaryShortcut9.key1 = KeyCode.Keypad2;
-		  result.Add(temporaryShortcut9);
+		  PlayerShortcut skill2Shortcut = new PlayerShortcut();
+		  skill2Shortcut.action = ShortcutAction.SKILL_2;
+		  skill2Shortcut.key1 = KeyCode.Keypad2;
+		  result.Add(skill2Shortcut);
 
-		PlayerShortcut temporaryShortcut11 = new PlayerShortcut();
-		temporaryShortcut11.action = ShortcutAction.SKILL_3;
-		temporaryShortcut11.key1 = KeyCode.Keypad3;
-		result.Add(temporaryShortcut11);
+		PlayerShortcut skill3Shortcut = new PlayerShortcut();
+		skill3Shortcut.action = ShortcutAction.SKILL_3;
+		skill3Shortcut.key1 = KeyCode.Keypad3;
+		result.Add(skill3Shortcut);
 
-		  PlayerShortcut temporaryShortcut12 = new PlayerShortcut();
-		  temporaryShortcut12.action = ShortcutAction.SKILL_4;
-		  temporaryShortcut12.key1 = KeyCode.Keypad4;
-		  result.Add(temporaryShortcut12);
+		  PlayerShortcut skill4Shortcut = new PlayerShortcut();
+		  skill4Shortcut.action = ShortcutAction.SKILL_4;
+		  skill4Shortcut.key1 = KeyCode.Keypad4;
+		  result.Add(skill4Shortcut);
 
-		  PlayerShortcut temporaryShortcut13 = new PlayerShortcut();
-		  temporaryShortcut13.action = ShortcutAction.SKILL_5;
-		  temporaryShortcut13.key1 = KeyCode.Keypad5;
-		  result.Add(temporaryShortcut13);
+		  PlayerShortcut skill5Shortcut = new PlayerShortcut();
+		  skill5Shortcut.action = ShortcutAction.SKILL_5;
+		  skill5Shortcut.key1 = KeyCode.Keypad5;
+		  result.Add(skill5Shortcut);
 
-		PlayerShortcut temporaryShortcut14 = new PlayerShortcut();
-		temporaryShortcut14.action = ShortcutAction.SKILL_6;
-		temporaryShortcut14.key1 = KeyCode.Keypad6;
-		result.Add(temporaryShortcut14);
+		PlayerShortcut skill6Shortcut = new PlayerShortcut();
+		skill6Shortcut.action = ShortcutAction.SKILL_6;
+		skill6Shortcut.key1 = KeyCode.Keypad6;
+		result.Add(skill6Shortcut);
 
         // On a French system language the camera keys use Z and Q in place of W and A, so the four
         // camera keys sit in the same places on the keyboard layout.
-        PlayerShortcut temporaryShortcut17 = new PlayerShortcut();
-        temporaryShortcut17.action = ShortcutAction.CAMERA_TOP;
+        PlayerShortcut cameraTopShortcut = new PlayerShortcut();
+        cameraTopShortcut.action = ShortcutAction.CAMERA_TOP;
        if(Application.systemLanguage.Equals(SystemLanguage.French))
         {
-            temporaryShortcut17.key1 = KeyCode.Z;
+            cameraTopShortcut.key1 = KeyCode.Z;
         }
        else
         {
-            temporaryShortcut17.key1 = KeyCode.W;
+            cameraTopShortcut.key1 = KeyCode.W;
         }
-        result.Add(temporaryShortcut17);
+        result.Add(cameraTopShortcut);
 
 
-        PlayerShortcut temporaryShortcut18 = new PlayerShortcut();
-        temporaryShortcut18.action = ShortcutAction.CAMERA_LEFT;
+        PlayerShortcut cameraLeftShortcut = new PlayerShortcut();
+        cameraLeftShortcut.action = ShortcutAction.CAMERA_LEFT;
         if (Application.systemLanguage.Equals(SystemLanguage.French))
         {
-            temporaryShortcut18.key1 = KeyCode.Q;
+            cameraLeftShortcut.key1 = KeyCode.Q;
         }
         else
         {
-            temporaryShortcut18.key1 = KeyCode.A;
+            cameraLeftShortcut.key1 = KeyCode.A;
         }
-        result.Add(temporaryShortcut18);
+        result.Add(cameraLeftShortcut);
 
 
-        PlayerShortcut temporaryShortcut19 = new PlayerShortcut();
-        temporaryShortcut19.action = ShortcutAction.CAMERA_DOWN;
-        temporaryShortcut19.key1 = KeyCode.S;
-        result.Add(temporaryShortcut19);
+        PlayerShortcut cameraDownShortcut = new PlayerShortcut();
+        cameraDownShortcut.action = ShortcutAction.CAMERA_DOWN;
+        cameraDownShortcut.key1 = KeyCode.S;
+        result.Add(cameraDownShortcut);
 
-        PlayerShortcut temporaryShortcut20 = new PlayerShortcut();
-        temporaryShortcut20.action = ShortcutAction.CAMERA_RIGHT;
-        temporaryShortcut20.key1 = KeyCode.D;
-        result.Add(temporaryShortcut20);
+        PlayerShortcut cameraRightShortcut = new PlayerShortcut();
+        cameraRightShortcut.action = ShortcutAction.CAMERA_RIGHT;
+        cameraRightShortcut.key1 = KeyCode.D;
+        result.Add(cameraRightShortcut);
 
 
 		PlayerModel.Instance.settings.shortcutList = result;
