@@ -236,8 +236,7 @@ public class DevUtils
     {
         var clazz = AndroidJNI.FindClass("android.os.Build$VERSION");
         var fieldID = AndroidJNI.GetStaticFieldID(clazz, "SDK_INT", "I");
-        var sdkLevel = AndroidJNI.GetStaticIntField(clazz, fieldID);
-        return sdkLevel;
+        return AndroidJNI.GetStaticIntField(clazz, fieldID);
     }
 
     public static bool isStandAlone()
@@ -279,7 +278,7 @@ public class DevUtils
             return false;
         }
 
-        if (UnityEngine.Application.isEditor && DEBUG_GAMEPAD)
+        if (Application.isEditor && DEBUG_GAMEPAD)
         {
             return true;
         }
@@ -331,7 +330,7 @@ public class DevUtils
             minimumRam = 2048;
         }
 
-        if (UnityEngine.SystemInfo.systemMemorySize > 0 && SystemInfo.systemMemorySize <= minimumRam)
+        if (SystemInfo.systemMemorySize > 0 && SystemInfo.systemMemorySize <= minimumRam)
         {
             return false;
         }
